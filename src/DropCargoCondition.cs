@@ -1,0 +1,80 @@
+using UnityEngine;
+
+/// <summary>
+/// Met after the set number of deliveries across all its triggers; each delivery also uses up an
+/// indicator charge.
+/// </summary>
+public class DropCargoCondition : MissionCondition
+{
+	public CargoTrigger[] _triggers;
+	public int _targetAmount = 1;
+
+	private int _hits;
+	private int _conditionID;
+	private Mission Parent;
+
+	private static int ConditionCount = 0;
+
+	private void Start()
+	{
+		Parent = GetComponent<Mission>();
+		_conditionID = ConditionCount++;
+
+		// Landmark indexes begin at 1 because idx is incremented before use.
+		int idx = 0;
+		foreach (CargoTrigger trigger in _triggers)
+		{
+            idx++;
+
+			trigger.CargoReceived += OnCargoReceived;
+
+            // Only win conditions put drop-off marks on the map.
+            if (Parent != null && Type == MissionCondition.ConditionType.WIN)
+                Parent.AddLandMark("DropOff" + _conditionID + "_" + idx, trigger.transform.position, MissionType.Drop);
+		}
+	}
+
+	private void OnEnable()
+	{
+    }
+
+    /// <summary>
+    /// Unsubscribes here with no matching subscribe in OnEnable, so re-enabling leaves the triggers
+    /// unheard.
+    /// </summary>
+    private void OnDisable()
+	{
+		foreach (CargoTrigger trigger in _triggers)
+		{
+			trigger.CargoReceived -= OnCargoReceived;
+		}
+	}
+
+	private void OnCargoReceived(CargoTrigger trigger)
+	{
+		// Counts every event, so repeated reports from one trigger all count toward the target.
+		_hits++;
+        
+		if (_hits >= _targetAmount)
+		{
+			IsConditionMet = true;
+		}
+		UpdateIndicator();
+
+        GameObject.Find("AchievementManager").GetComponent<Achievements>().OnHitTarget();
+
+        // This adds a mark rather than removing one; its key uses trigger.ID, not the index set in
+        // Start.
+        if (Parent != null && Type == MissionCondition.ConditionType.WIN)
+            Parent.AddLandMark("DropOff" + _conditionID + "_" + trigger.ID, trigger.transform.position, MissionType.Drop);
+    }
+
+	private void UpdateIndicator()
+	{
+		WaterIndicator indicator = GetComponent<WaterIndicator>();
+		if (indicator != null)
+		{
+			indicator.SpendCharge();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no behaviour; adding it to an object changes nothing.
+/// </summary>
+public class KeyboardControl : MonoBehaviour
+{
+}

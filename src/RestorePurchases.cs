@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using WelbeVel.iCloud;
+//类继承了MonoBehaviour，实现了IPointerClickHandler接口
+public class RestorePurchases : MonoBehaviour, IPointerClickHandler
+{
+    #region Public Fields
+    public UnityEvent RestoreGameDataFromCloud;
+    public UnityEvent FailedRestoreDataFromCloud;
+    #endregion
+
+    #region Ungin Methods
+    //Awake第一个方法
+    private void Awake()
+    {
+        gameObject.SetActive(false);
+    }
+    #endregion
+
+    #region IPointerClickHandler implementation
+    //实现单击方法
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        iCloudGameSaving.LoadData();
+        //回复数据完成
+        iCloudGameSaving.OnLoadedDataCompleted += () =>
+        {
+            //假如回复数据完过程中不为空那么，调用操作（函数指针执行）
+            if (RestoreGameDataFromCloud != null)
+            {
+                RestoreGameDataFromCloud.Invoke();
+            }
+        };
+        //回复数据失败
+        iCloudGameSaving.OnFaildLoadedData += () =>
+        {
+            if (FailedRestoreDataFromCloud != null)
+            {
+                FailedRestoreDataFromCloud.Invoke();
+            }
+        };
+    }
+    #endregion
+}

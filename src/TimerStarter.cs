@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Raises StartReached when an aircraft enters; there must be a subscriber or the call throws.
+/// </summary>
+public class TimerStarter : MonoBehaviour
+{
+	public event Action StartReached;
+
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.GetComponentInParent<Aircraft>() != null)
+		{
+			StartReached();
+		}
+	}
+}
