@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a cargo crate, so drop zones know it when it enters.
+/// </summary>
+public class Cargo : MonoBehaviour
+{
+}
