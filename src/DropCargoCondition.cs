@@ -63,10 +63,9 @@ public class DropCargoCondition : MissionCondition
 
         GameObject.Find("AchievementManager").GetComponent<Achievements>().OnHitTarget();
 
-        // This adds a mark rather than removing one; its key uses trigger.ID, not the index set in
-        // Start.
+        // The delivered drop-off's mark is removed under the 1-based index Start used.
         if (Parent != null && Type == MissionCondition.ConditionType.WIN)
-            Parent.AddLandMark("DropOff" + _conditionID + "_" + trigger.ID, trigger.transform.position, MissionType.Drop);
+            Parent.RemoveLandMark("DropOff" + _conditionID + "_" + (System.Array.IndexOf(_triggers, trigger) + 1));
     }
 
 	private void UpdateIndicator()

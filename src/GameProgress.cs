@@ -154,5 +154,6 @@ public class GameProgress : MonoBehaviour
         //恢复金币（每次游戏更新都是通过iCloud保存到iPhone上）
         PlayerPrefsHelper.RestoreData();
         _gold.SetGold(PlayerPrefsHelper.GetGold());
+        PlayerPrefs.SetInt("restoredData", 1);
     }
 }

@@ -116,8 +116,8 @@ public class Mission : MonoBehaviour
 
     public void ShowAdvertisement()
     {
-        // An interstitial is shown unless the ads-disabled preference holds exactly 1.
-        if ((PlayerPrefs.GetInt ("_adsDiabledTag") != 1))
+        // An interstitial is shown unless ads have been disabled.
+        if (!PlayerPrefsHelper.AreAdsDisabled())
         {
             AdsHandler.Instance.LoadAd();
             if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogEvent("Ads", "Interstitial", "Called", 1);

@@ -48,11 +48,9 @@ public class MuteButton : MonoBehaviour {
             // off.
             _audioSouce.mute = _clicked;
 
-            PlayerPrefs.SetInt("MusicBool", 0);
-            if (_clicked)
+            if (_audioSouce.name == "Music")
             {
-                   
-                PlayerPrefs.SetInt("MusicBool", 1);
+                PlayerPrefs.SetInt("MusicBool", _clicked ? 1 : 0);
             }
         }
 

@@ -30,12 +30,12 @@ public class PopupActivator : MonoBehaviour
 			return;
 		}
 
-		// The victory path returns before setting _poupShown, so the video popup can still show in
-		// the same Start.
+		// The victory path also sets _poupShown, so no other popup opens in this run.
 		if (manager.Victories >= _showScreenEveryXVictories)
 		{
             manager.Victories = 0;
 			_rateUsScreen.SetActive(true);
+			_poupShown = true;
             return;
 		}
 

@@ -22,8 +22,8 @@ public class VolumeSlider : MonoBehaviour {
 
         }
 
-        // The music volume is applied to _audioSource whichever slider this is.
-        _audioSource.volume = PlayerPrefs.GetFloat("Music", 1);
+        // The source takes its own slider's value.
+        _audioSource.volume = GetComponent<Slider>().value;
 
     }
 	
