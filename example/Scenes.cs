@@ -81,11 +81,13 @@ public static class Scenes
 
     private static MissionInfo Info(int id, GameManager manager)
     {
-        MissionInfo info = Make<MissionInfo>("Mission " + id, manager);
+        MissionInfo info = Make<MissionInfo>("Info " + id, manager);
         info._id = id;
         info._image = new Sprite();
         info._title = id == 0 ? "Free flight" : "Mission " + id;
-        info._description = id == 0 ? "Fly where you like." : "Fly through the rings and land on the runway.";
+        string[] descriptions = { "Fly where you like.", "Fly through the rings and land on the runway.", "Put out both fires with water.",
+            "Drop the cargo on the drop zone.", "Pass the gate, then fly the rings and land within a minute." };
+        info._description = descriptions[id < descriptions.Length ? id : 1];
         info._objective1 = "Finish the mission";
         info._objective2 = "Pick up the star";
         info._objective3 = "Finish without a restart";
@@ -170,19 +172,22 @@ public static class Scenes
         for (int id = 1; id <= PlaneMissions; id++)
         {
             Mission mission = MissionObject("Mission " + id, plane, win, lose);
-            ConditionWaypoints waypoints = mission.gameObject.AddComponent<ConditionWaypoints>();
-            waypoints.Type = MissionCondition.ConditionType.WIN;
-            waypoints.Waypoints = new List<MissionWaypoint>
-            {
-                Waypoint<MissionWaypoint>("Ring 1", mission, new Vector3(0f, 50f, 400f)),
-                Waypoint<MissionWaypoint>("Ring 2", mission, new Vector3(200f, 60f, 800f)),
-                Waypoint<LandWaypoint>("Runway", mission, new Vector3(200f, 0f, 1400f)),
-            };
             ConditionCrash crash = mission.gameObject.AddComponent<ConditionCrash>();
             crash.Type = MissionCondition.ConditionType.LOSE;
             crash._aircraft = plane;
-            Make<Star>("Star", mission).gameObject.AddComponent<Collider>();
             Make<CrashTrigger>("Ground", mission).gameObject.AddComponent<Collider>();
+            if (id == 2)
+            {
+                Firefight(mission, plane, ui);
+            }
+            else if (id == 3)
+            {
+                CargoDrop(mission);
+            }
+            else
+            {
+                Waypoints(mission, id == 4, ui);
+            }
             missions._missions[id] = mission.gameObject;
         }
     }
@@ -192,9 +197,73 @@ public static class Scenes
         Mission mission = Make<Mission>(name, null, false);
         mission._player = plane.gameObject;
         mission._spawnPoint = Make<Transform>("Spawn", mission);
+        mission._spawnPoint.position = new Vector3(0f, 20f, -300f);
         mission._winScreen = win;
         mission._loseScreen = lose;
         return mission;
+    }
+
+    /// <summary>Rings, a star and a runway to land on; the timed one starts its clock at a gate.</summary>
+    private static void Waypoints(Mission mission, bool timed, Transform ui)
+    {
+        ConditionWaypoints waypoints = mission.gameObject.AddComponent<ConditionWaypoints>();
+        waypoints.Type = MissionCondition.ConditionType.WIN;
+        waypoints.Waypoints = new List<MissionWaypoint>
+        {
+            Waypoint<MissionWaypoint>("Ring 1", mission, new Vector3(0f, 50f, 400f)),
+            Waypoint<MissionWaypoint>("Ring 2", mission, new Vector3(200f, 60f, 800f)),
+            Waypoint<LandWaypoint>("Runway", mission, new Vector3(200f, 0f, 1400f)),
+        };
+        Make<Star>("Star", mission).gameObject.AddComponent<Collider>();
+        Make<StarParticles>("Star particles", mission);
+        if (timed)
+        {
+            TimeCondition time = mission.gameObject.AddComponent<TimeCondition>();
+            time.Type = MissionCondition.ConditionType.LOSE;
+            time._startTrigger = Make<TimerStarter>("Start gate", mission);
+            time._label = Make<TimerLabel>("Timer", ui, false);
+            time._label.gameObject.AddComponent<Text>();
+        }
+    }
+
+    /// <summary>Water dropped from the plane puts out two fires, with three charges.</summary>
+    private static void Firefight(Mission mission, Aircraft plane, Transform ui)
+    {
+        Transform prefabs = Make<Transform>("Prefabs", null, false);
+        WaterGun gun = plane.gameObject.AddComponent<WaterGun>();
+        gun._water = Make<Water>("Water", prefabs).gameObject;
+        gun._water.AddComponent<Rigidbody>();
+        gun._water.AddComponent<Collider>().enabled = false;
+        WaterDropButton drop = Make<WaterDropButton>("Water drop", ui, false);
+        drop.GetComponent<Button>().onClick.AddListener(gun.DropWater);
+        drop.GetComponent<Button>().onClick.AddListener(drop.OnClick);
+        mission.gameObject.AddComponent<FirefightMissionSetup>()._waterDropButton = drop.gameObject;
+        mission.gameObject.AddComponent<WaterIndicator>()._charges = new[] { "Charge 1", "Charge 2", "Charge 3" }
+            .Select(n => Make<Transform>(n, mission).gameObject).ToArray();
+        DropCargo(mission, 2, Make<CargoTrigger>("Fire 1", mission), Make<CargoTrigger>("Fire 2", mission));
+    }
+
+    /// <summary>A crate picked up on the way, and cargo that appears after a second, for the drop zone.</summary>
+    private static void CargoDrop(Mission mission)
+    {
+        Make<CargoDissapear>("Crate", mission);
+        Cargo cargo = Make<Cargo>("Cargo", mission, false);
+        cargo.gameObject.AddComponent<Collider>();
+        mission.gameObject.AddComponent<DropCargoMissionSetup>()._cargo = cargo.gameObject;
+        DropCargo(mission, 1, Make<CargoTriggerOnce>("Drop zone", mission));
+    }
+
+    private static void DropCargo(Mission mission, int target, params CargoTrigger[] triggers)
+    {
+        DropCargoCondition condition = mission.gameObject.AddComponent<DropCargoCondition>();
+        condition.Type = MissionCondition.ConditionType.WIN;
+        condition._targetAmount = target;
+        condition._triggers = triggers;
+        for (int i = 0; i < triggers.Length; i++)
+        {
+            triggers[i].ID = i + 1;
+            triggers[i].transform.position = new Vector3(300f * i, 0f, 1000f);
+        }
     }
 
     private static T Waypoint<T>(string name, Mission mission, Vector3 position) where T : MissionWaypoint
