@@ -133,7 +133,7 @@ public static class PlayerPrefsHelper
     //---游戏音频设置---
     public static float GetSoundVolume()
     {
-        return PlayerPrefs.GetFloat(_soundVolumeTag);
+        return PlayerPrefs.GetFloat(_soundVolumeTag, 1);
     }
     public static void SetSoundVolume(float volume)
     {
@@ -142,7 +142,7 @@ public static class PlayerPrefsHelper
     }
     public static float GetMusicVolume()
     {
-        return PlayerPrefs.GetFloat(_musicVolumeTag);
+        return PlayerPrefs.GetFloat(_musicVolumeTag, 1);
     }
     //音乐音量发生变化，存储到本地
     public static void SetMusicVolume(float volume)

@@ -47,8 +47,19 @@ namespace UnityEngine
             Screen.sleepTimeout = SleepTimeout.SystemSetting;
         }
 
-        /// <summary>The host's: registers a scene as code that builds its objects; the first is build index 0.</summary>
-        public static void AddScene(string name, Action build) { _scenes.Add(new KeyValuePair<string, Action>(name, build)); }
+        /// <summary>The host's: registers a scene as code that builds its objects, or replaces the one of that name; the first is build index 0.</summary>
+        public static void AddScene(string name, Action build)
+        {
+            int index = _scenes.FindIndex(s => s.Key == name);
+            if (index < 0)
+            {
+                _scenes.Add(new KeyValuePair<string, Action>(name, build));
+            }
+            else
+            {
+                _scenes[index] = new KeyValuePair<string, Action>(name, build);
+            }
+        }
 
         /// <summary>The host's: loads a scene at once, as Unity loads the first scene.</summary>
         public static void LoadScene(string name)
