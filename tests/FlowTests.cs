@@ -80,14 +80,14 @@ public class FlowTests : World
     public void HangarButtonsShowTheirMissionsAndOpenTheInfoScreen()
     {
         Menu();
-        Manager.GetProgress().UnlockStar(2, 0);
+        Manager.GetProgress().UnlockStar(2, 1);
         Menu();
         MissionButton button = Object.FindObjectsOfType<MissionButton>()[1];
         Assert.Equal("Mission 2", button._title.text);
         Assert.Equal("1200", button._money.text);
         Assert.Same(button._missionInfo._image, button._image.sprite);
-        Assert.False(button._star1off.activeSelf);
-        Assert.True(button._star2off.activeSelf);
+        Assert.True(button._star1off.activeSelf);
+        Assert.False(button._star2off.activeSelf);
         Assert.NotNull(Named("Plane 0"));
 
         Click(button);
@@ -96,7 +96,7 @@ public class FlowTests : World
         Assert.Equal("Put out both fires with water.", info._description.text);
         Assert.Equal("Pick up the star", info._objective2.text);
         Assert.Equal("600", info._objective3Prize.text);
-        Assert.False(info._star1Empty.activeSelf);
-        Assert.True(info._star3Empty.activeSelf);
+        Assert.True(info._star1Empty.activeSelf);
+        Assert.False(info._star2Empty.activeSelf);
     }
 }
