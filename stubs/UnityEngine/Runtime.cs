@@ -166,7 +166,6 @@ namespace UnityEngine
     {
         public bool mute { get; set; }
         public float volume { get; set; } = 1f;
-        public AudioClip clip { get; set; }
         public bool isPlaying { get; private set; }
         /// <summary>The stand-in's record: how many times Play or PlayOneShot was called.</summary>
         public int playCount { get; private set; }
