@@ -154,9 +154,9 @@ public class Mission : MonoBehaviour
 			{
 				gameman.GetProgress().UnlockStar(gameman.CurrentMission, 2);
 			}
-			// Pays the star 0 and star 3 prizes every win, whether or not those stars were held
-			// before.
-			gameman.GetComponent<Gold>().Add(gameman.CurrentMissionInfo._objective1Prize + gameman.CurrentMissionInfo._objective3Prize);
+			// Pays the star 0 prize every win, and the star 2 prize every win without a restart,
+			// whether or not those stars were held before.
+			gameman.GetComponent<Gold>().Add(gameman.CurrentMissionInfo._objective1Prize + (gameman.DidRestart ? 0 : gameman.CurrentMissionInfo._objective3Prize));
 			gameman.Victories++;
 			// The displayed total counts every star now held, including star 1 from Star, so it
 			// can differ from the gold just paid.

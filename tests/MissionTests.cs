@@ -216,6 +216,7 @@ public class MissionTests : World
         Assert.True(Manager.GetProgress().IsStarUnlocked(1, 0));
         Assert.False(Manager.GetProgress().IsStarUnlocked(1, 2));
         Assert.Equal("300", Find<MissionInfoScreen>()._totalPrize.text);
+        Assert.Equal(300, Gold);
         Assert.Equal(0, AdsHandler.Instance.InterstitialsShown);
     }
 }
