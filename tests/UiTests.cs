@@ -109,13 +109,14 @@ public class UiTests : World
     public void MenuRestoresOwnVolumesAndAClickUndoesASavedMute()
     {
         PlayerPrefs.SetInt("SoundBool", 1);
+        PlayerPrefs.SetInt("MusicBool", 1);
         PlayerPrefs.SetFloat("Music", 0.6f);
         PlayerPrefs.SetFloat("Sound", 0.3f);
         Scene(Settings);
         Host.RunFrame();
         Assert.Equal((0.6f, 0.3f, false), (_music.volume, _sound.volume, _sound.gameObject.activeSelf));
         Click(_soundMute);
-        Assert.Equal((true, false, 0), (_sound.gameObject.activeSelf, _soundMute._muteImage.activeSelf, PlayerPrefs.GetInt("SoundBool")));
+        Assert.Equal((true, false, 0, 1), (_sound.gameObject.activeSelf, _soundMute._muteImage.activeSelf, PlayerPrefs.GetInt("SoundBool"), PlayerPrefs.GetInt("MusicBool")));
     }
 
     [Fact]
