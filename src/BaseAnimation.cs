@@ -45,7 +45,8 @@ public class BaseAnimation : MonoBehaviour
 	
 	private IEnumerator Animate()
 	{
-		float counter = 0;
+		// Measured from the frame before the start, so a custom update time counts as the time waited.
+		float startTime = Time.time - Time.deltaTime;
 		
 		_isAnimating = true;
 		
@@ -54,7 +55,7 @@ public class BaseAnimation : MonoBehaviour
         // 默认设置_isAnimating为ture
 		while(_isAnimating)
 		{
-			counter += Time.deltaTime;
+			float counter = Time.time - startTime;
 			
 			_progress = counter/_animatationTime;
 			

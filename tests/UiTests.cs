@@ -174,21 +174,24 @@ public class UiTests : World
     [Fact]
     public void AnimationIsTimedWithEventsAndLoopsUntilStopped()
     {
-        BaseAnimation plain = null, loop = null;
+        BaseAnimation plain = null, loop = null, slow = null;
         List<string> once = null, looped = null;
         Scene(() =>
         {
             once = Log(plain = Make<BaseAnimation>("Once"));
             looped = Log(loop = Make<BaseAnimation>("Loop"));
+            slow = Make<BaseAnimation>("Slow");
             ControlsTests.Set(loop, "_loop", true);
         });
         Host.RunFrame();
         plain.StartAnimation(1f);
         loop.StartAnimation(1f);
+        slow.StartAnimation(1f, 0.2f);
         Host.Run(0.9f);
         Assert.Equal(new[] { "start" }, once);
         Host.Run(1.3f);
         Assert.Equal(new[] { "start", "end" }, once);
+        Assert.False(slow.IsAnimating);
         Assert.Equal(new[] { "start", "end", "restart", "start", "end", "restart", "start" }, looped);
         loop.StopAnimation();
         Host.Run(1.5f);
