@@ -53,6 +53,8 @@ public class CameraTouch : MonoBehaviour, IDragHandler, IPointerDownHandler, IPo
 
         CamTarget.transform.rotation *= Quaternion.Inverse(
             Quaternion.Euler(vY, -delta.x, 0));
+        // Used once, so a finger held still stops turning the camera.
+        delta = Vector2.zero;
     }
     #endregion
 

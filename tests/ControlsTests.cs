@@ -104,6 +104,7 @@ public class ControlsTests : World
         touch.OnPointerDown(At(0f, 0f));
         touch.OnDrag(new PointerEventData { delta = new Vector2(10f, 0f) });
         Host.RunFrame();
+        Host.RunFrame();
         Assert.Equal((false, 5f), (cam.enabled, cam.transform.rotation.eulerAngles.y));
 
         touch.OnPointerUp(At(0f, 0f));
