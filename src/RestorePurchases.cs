@@ -23,23 +23,36 @@ public class RestorePurchases : MonoBehaviour, IPointerClickHandler
     public void OnPointerClick(PointerEventData eventData)
     {
         iCloudGameSaving.LoadData();
-        //回复数据完成
-        iCloudGameSaving.OnLoadedDataCompleted += () =>
-        {
-            //假如回复数据完过程中不为空那么，调用操作（函数指针执行）
-            if (RestoreGameDataFromCloud != null)
-            {
-                RestoreGameDataFromCloud.Invoke();
-            }
-        };
+        //回复数据完成；先移除，连续点击也只订阅一次
+        iCloudGameSaving.OnLoadedDataCompleted -= OnRestoreGameDataFromCloud;
+        iCloudGameSaving.OnLoadedDataCompleted += OnRestoreGameDataFromCloud;
         //回复数据失败
-        iCloudGameSaving.OnFaildLoadedData += () =>
+        iCloudGameSaving.OnFaildLoadedData -= OnFailedRestoreDataFromCloud;
+        iCloudGameSaving.OnFaildLoadedData += OnFailedRestoreDataFromCloud;
+    }
+
+    private void OnRestoreGameDataFromCloud()
+    {
+        //假如回复数据完过程中不为空那么，调用操作（函数指针执行）
+        if (RestoreGameDataFromCloud != null)
         {
-            if (FailedRestoreDataFromCloud != null)
-            {
-                FailedRestoreDataFromCloud.Invoke();
-            }
-        };
+            RestoreGameDataFromCloud.Invoke();
+        }
+    }
+
+    private void OnFailedRestoreDataFromCloud()
+    {
+        if (FailedRestoreDataFromCloud != null)
+        {
+            FailedRestoreDataFromCloud.Invoke();
+        }
+    }
+
+    //场景卸载时移除静态事件的订阅
+    private void OnDestroy()
+    {
+        iCloudGameSaving.OnLoadedDataCompleted -= OnRestoreGameDataFromCloud;
+        iCloudGameSaving.OnFaildLoadedData -= OnFailedRestoreDataFromCloud;
     }
     #endregion
 }
