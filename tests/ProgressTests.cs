@@ -66,7 +66,8 @@ public class ProgressTests : World
         Directory.Delete(Path.Combine(Data, "app"), true);
 
         Launch();
-        ClickRestore();
+        ClickRestore(2);
+        Assert.Equal(1, _restored);
         Assert.Null(Named("No save"));
         Assert.Equal("500", Label);
         Assert.Null(Named("Restored"));
@@ -74,6 +75,26 @@ public class ProgressTests : World
         Assert.NotNull(Named("Restored"));
         Host.LoadScene("Test");
         Assert.Null(Named("Restored"));
+        iCloudGameSaving.LoadData();
+        Host.Run(0.2f);
+        Assert.Equal(1, _restored);
+    }
+
+    [Fact]
+    public void GoldSavedBeforeTheCloudHasLoadedIsStillUploaded()
+    {
+        Host.LoadScene("Menu");
+        SetGold(500);
+        Host.Run(0.2f);
+        Directory.Delete(Path.Combine(Data, "app"), true);
+        Assert.Equal("500", Restored());
+
+        Launch();
+        Menu();
+        SetGold(700);
+        Host.Run(0.2f);
+        Directory.Delete(Path.Combine(Data, "app"), true);
+        Assert.Equal("700", Restored());
     }
 
     [Fact]
@@ -136,7 +157,9 @@ public class ProgressTests : World
         return Label;
     }
 
-    private static void ClickRestore()
+    private int _restored;
+
+    private void ClickRestore(int taps = 1)
     {
         RestorePurchases restore = null;
         Scene(() =>
@@ -145,12 +168,16 @@ public class ProgressTests : World
             GameObject noSave = Scenes.Make<Transform>("No save", null, false).gameObject;
             restore = Scenes.Make<RestorePurchases>("Restore");
             restore.RestoreGameDataFromCloud.AddListener(Find<GameProgress>().RestoreData);
+            restore.RestoreGameDataFromCloud.AddListener(() => _restored++);
             restore.FailedRestoreDataFromCloud.AddListener(() => noSave.SetActive(true));
             Scenes.Make<RestoredDataPopup>("Restored");
         });
         Host.Run(0.2f);
         restore.gameObject.SetActive(true);
-        restore.OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
+        for (; taps > 0; taps--)
+        {
+            restore.OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
+        }
         Host.Run(0.2f);
     }
 

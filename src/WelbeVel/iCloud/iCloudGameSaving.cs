@@ -61,6 +61,7 @@ namespace WelbeVel.iCloud
         //从iCloud获取存档
         public static void LoadData()
         {
+            ISN_GameSaves.ActionSavesFetched -= instance.OnCloudDataReceivedAction;
             ISN_GameSaves.ActionSavesFetched += instance.OnCloudDataReceivedAction;
             ISN_Singleton<ISN_GameSaves>.Instance.FetchSavedGames();
         }
@@ -76,6 +77,11 @@ namespace WelbeVel.iCloud
                     OnFaildLoadedData();
                 }
                 dataLoaded = true;
+                if (loadAndSave)
+                {
+                    loadAndSave = false;
+                    SaveData();
+                }
                 return;
             }
 
@@ -88,6 +94,11 @@ namespace WelbeVel.iCloud
             else
             {
                 dataLoaded = true;
+                if (loadAndSave)
+                {
+                    loadAndSave = false;
+                    SaveData();
+                }
                 if (OnFaildLoadedData != null)
                 {
                     OnFaildLoadedData();
@@ -98,8 +109,9 @@ namespace WelbeVel.iCloud
         protected void SaveDataLoaded(GK_SaveDataLoaded data)
         {
             remoteData = ByteArrayToObject<Dictionary<string, DataInfo>>(data.SavedGame.Data) ?? localdata ?? new Dictionary<string, DataInfo>();
+            dataLoaded = true;
 
-            if (loadAndSave && dataLoaded)
+            if (loadAndSave)
             {
                 loadAndSave = false;
                 SaveData();
@@ -109,7 +121,6 @@ namespace WelbeVel.iCloud
                 MergeDictionary(remoteData, ref localdata);
             }
 
-            dataLoaded = true;
             if (OnLoadedDataCompleted != null)
             {
                 OnLoadedDataCompleted();
@@ -170,7 +181,7 @@ namespace WelbeVel.iCloud
 
         public static void SetString(string key, string Value)
         {
-            SetData(key, Encoding.ASCII.GetBytes(Value), DataType.String);
+            SetData(key, Encoding.UTF8.GetBytes(Value), DataType.String);
         }
 
         public static void SetObject(string key, object Value)
@@ -247,7 +258,7 @@ namespace WelbeVel.iCloud
                     DataInfo info = instance.localdata[key];
                     if (info.DataType == DataType.String)
                     {
-                        return Encoding.ASCII.GetString(info.value);
+                        return Encoding.UTF8.GetString(info.value);
                     }
                 }
                 catch
@@ -344,10 +355,12 @@ namespace WelbeVel.iCloud
             {
                 try
                 {
-                    FileStream file = File.Open(path, FileMode.Open);
-                    BinaryFormatter formatter = new BinaryFormatter();
-                    localdata = (Dictionary<string, DataInfo>)formatter.Deserialize(file) ?? localdata ?? new Dictionary<string, DataInfo>();
-                    file.Close();
+                    using (FileStream file = File.Open(path, FileMode.Open))
+                    {
+                        BinaryFormatter formatter = new BinaryFormatter();
+                        localdata = (Dictionary<string, DataInfo>)formatter.Deserialize(file) ?? localdata ?? new Dictionary<string, DataInfo>();
+                        file.Close();
+                    }
                 }
                 catch
                 {
