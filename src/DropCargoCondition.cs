@@ -26,8 +26,6 @@ public class DropCargoCondition : MissionCondition
 		{
             idx++;
 
-			trigger.CargoReceived += OnCargoReceived;
-
             // Only win conditions put drop-off marks on the map.
             if (Parent != null && Type == MissionCondition.ConditionType.WIN)
                 Parent.AddLandMark("DropOff" + _conditionID + "_" + idx, trigger.transform.position, MissionType.Drop);
@@ -36,12 +34,12 @@ public class DropCargoCondition : MissionCondition
 
 	private void OnEnable()
 	{
+		foreach (CargoTrigger trigger in _triggers)
+		{
+			trigger.CargoReceived += OnCargoReceived;
+		}
     }
 
-    /// <summary>
-    /// Unsubscribes here with no matching subscribe in OnEnable, so re-enabling leaves the triggers
-    /// unheard.
-    /// </summary>
     private void OnDisable()
 	{
 		foreach (CargoTrigger trigger in _triggers)

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Raises StartReached when an aircraft enters; there must be a subscriber or the call throws.
+/// Raises StartReached when an aircraft enters.
 /// </summary>
 public class TimerStarter : MonoBehaviour
 {
@@ -10,7 +10,7 @@ public class TimerStarter : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponentInParent<Aircraft>() != null)
+		if (other.GetComponentInParent<Aircraft>() != null && StartReached != null)
 		{
 			StartReached();
 		}

@@ -36,6 +36,7 @@ public class VideoAdRewardButton : MonoBehaviour, IPointerClickHandler
         if (totalMoney == 0) // Disable the button if you got no gold to prevent exploiting
         {
             gameObject.SetActive(false);
+            return;
         }
 
 		WelbeVel.Singleton<VideoAdHandler>.instance.ShowAdvertisement(() =>
