@@ -6,7 +6,7 @@ using UnityStandardAssets.Cameras;
 using Xunit;
 using static Scenes;
 
-/// <summary>Job 17: flight controls.</summary>
+/// <summary>Flight controls.</summary>
 public class ControlsTests : World
 {
     // Wires a private serialized field, as a scene file does.

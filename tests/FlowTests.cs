@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 3: launch, scene flow and the hangar.</summary>
+/// <summary>Launch, scene flow and the hangar.</summary>
 public class FlowTests : World
 {
     [Fact]

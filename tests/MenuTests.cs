@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13 and 14: popups, ads and more games.</summary>
+/// <summary>Popups, ads and more games.</summary>
 public class MenuTests : World
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 4 to 9: mission start, waypoints, crash, cargo and water, time limit, mission end.</summary>
+/// <summary>Mission start, waypoints, crash, cargo and water, time limit, mission end.</summary>
 public class MissionTests : World
 {
     private static Collider Plane { get { return GameObject.FindWithTag("Player").GetComponent<Collider>(); } }

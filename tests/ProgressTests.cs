@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using WelbeVel.iCloud;
 using Xunit;
 
-/// <summary>Jobs 10 to 12: progress and gold, restore from the cloud, achievements.</summary>
+/// <summary>Progress and gold, restore from the cloud, achievements.</summary>
 public class ProgressTests : World
 {
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Scenes;
 
-/// <summary>Jobs 15, 16, 18, 19: shop, audio, back button, UI helpers.</summary>
+/// <summary>Shop, audio, back button, UI helpers.</summary>
 public class UiTests : World
 {
     private AudioSource _music, _sound;
