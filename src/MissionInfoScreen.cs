@@ -35,11 +35,6 @@ public class MissionInfoScreen : MonoBehaviour
     public AudioClip cointSound;
 #endregion
 
-    private void Start()
-    {
-        Gold gold = FindObjectOfType<Gold>();
-    }
-
     /// <summary>
     /// Updates the screen visual info
     /// </summary>
@@ -82,7 +77,7 @@ public class MissionInfoScreen : MonoBehaviour
         }
 
         // SetUpdate(true) runs on unscaled time, so the count goes on while Time.timeScale is 0.
-        tweener = DOTween.To(x => { total = x; }, 0, (float)amount, 1f).SetUpdate(true).OnUpdate(delegate ()
+        tweener = DOTween.To(x => { total = x; }, 0, amount, 1f).SetUpdate(true).OnUpdate(delegate ()
         {
             if (_totalPrize != null)
             {
@@ -101,6 +96,6 @@ public class MissionInfoScreen : MonoBehaviour
 
                 soundDelay = 0;
             }
-        }); ;
+        });
     }
 }
