@@ -130,16 +130,16 @@ public class Mission : MonoBehaviour
 	private IEnumerator EndMissionIE(bool win)
 	{
         GameManager gameman = FindObjectOfType<GameManager>();
-		ScreenFader SF = GameObject.Find("ScreenFaderLoadingScreen").GetComponent<ScreenFader>();
-		SF.StartFadeIn();
+		ScreenFader fader = GameObject.Find("ScreenFaderLoadingScreen").GetComponent<ScreenFader>();
+		fader.StartFadeIn();
 		Debug.Log("FADE IN");
-		while (!SF.FadingInDone)
+		while (!fader.FadingInDone)
 			yield return null;
 
         // Uses realtimeSinceStartup because the game is paused and WaitForSeconds would not
         // advance.
-        float tm = Time.realtimeSinceStartup + 2.0f;
-        while (Time.realtimeSinceStartup < tm)
+        float adTime = Time.realtimeSinceStartup + 2.0f;
+        while (Time.realtimeSinceStartup < adTime)
             yield return null;
 
         ShowAdvertisement();
@@ -191,11 +191,11 @@ public class Mission : MonoBehaviour
 		endScreen._missionInfo = gameman.CurrentMissionInfo;
 		endScreen.gameObject.SetActive(true);
 
-		float tm2 = Time.realtimeSinceStartup + 2.0f;
-		while (Time.realtimeSinceStartup < tm2)
+		float fadeOutTime = Time.realtimeSinceStartup + 2.0f;
+		while (Time.realtimeSinceStartup < fadeOutTime)
 			yield return null;
 
-        SF.StartFadeOut();
+        fader.StartFadeOut();
         // PauseGame is called a second time here.
         gameman.PauseGame();
 		// Deactivating runs OnDisable, which drops the condition subscriptions so no further

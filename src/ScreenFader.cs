@@ -18,7 +18,7 @@ public class ScreenFader : MonoBehaviour
     public bool FadingOutDone;
     
     //声明一个颜色
-    private Color FC;     
+    private Color FaderColor;     
 
     private void Start()
     {
@@ -26,17 +26,17 @@ public class ScreenFader : MonoBehaviour
         //视图层为false
         enabled = false;
         //获得Fader颜色
-        FC = Fader.color;
+        FaderColor = Fader.color;
         //块透明度颜色设置为0 [0~1]
-        FC.a = 0f;
+        FaderColor.a = 0f;
         if (StartWithFadeOut == true)
         {
             //块颜色设置为1 [0~1]
-            FC.a = 0.99f;
-            Fader.color = FC;
+            FaderColor.a = 0.99f;
+            Fader.color = FaderColor;
             StartFadeOut();
         }
-        Fader.color = FC;
+        Fader.color = FaderColor;
     }
 
     //渐现
@@ -70,15 +70,15 @@ public class ScreenFader : MonoBehaviour
     private void Update()
     {
         //获得块颜色
-        FC = Fader.color;
+        FaderColor = Fader.color;
         //假如想显示，那么就依次显示fade.a
-        if (FadingIn == true) FC.a += FadeSpeed;
+        if (FadingIn == true) FaderColor.a += FadeSpeed;
         //假如想取消，那么就依次显示fade.a
-        if (FadingOut == true) FC.a -= FadeSpeed;
+        if (FadingOut == true) FaderColor.a -= FadeSpeed;
         //调用color修改方法
-        Fader.color = FC;
+        Fader.color = FaderColor;
 
-        if (FC.a <= 0)
+        if (FaderColor.a <= 0)
         {
             //动画结束，参数表明动画结束
             FadingOutDone = true;
@@ -88,7 +88,7 @@ public class ScreenFader : MonoBehaviour
             enabled = false;
             Fader.enabled = false;
         }
-        if (FC.a >= 1)
+        if (FaderColor.a >= 1)
         {
             //动画显示完成
             FadingInDone = true;
